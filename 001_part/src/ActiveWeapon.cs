@@ -68,8 +68,13 @@ public class ActiveWeapon : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Toggles between fists and the selected weapon through HeroCtrl's weapon toggle: the "Sword"
+	/// flag, and the weapon in hand or in its holster.
+	/// </summary>
 	public void ChangePlayerWeaponState()
 	{
+		GetComponent<HeroCtrl> ().WeaponTogDown ();
 	}
 
 	public void ShowShield ()

@@ -20,7 +20,7 @@ public class AnimationCompleteMethods : MonoBehaviour
 	/// </summary>
 	void OnCraneCamAnimComplete ()
 	{
-		GameObject.Find ("GameManager").GetComponent<ShipGameManager> ().StartBtnPressed ();
+		GameObject.Find ("GameManager").GetComponent<GameManager> ().StartBtnPressed ();
 		Destroy (gameObject);
 	}
 }

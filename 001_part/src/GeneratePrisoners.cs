@@ -84,7 +84,7 @@ public class GeneratePrisoners : MonoBehaviour {
 
 		// This is for debugging in Editor
 		print ("CURRENT MODE" + currentGameLevel + "CURRENT LEVEL NUM: " + levelNumber);
-		GssAdSdk.MelrovikAds.logScreen ("Level" + levelNumber + "Mode:" + currentGameLevel);
+		GssAdSdk.TenlogixAds.logScreen ("Level" + levelNumber + "Mode:" + currentGameLevel);
 
 		// Because of the else-if, the hint for levels 1 and 2 shows only in Medium and Hard. Easy
 		// levels 1 and 2 get the animator swap and the hidden weapon button instead.

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class HeroUIController : MonoBehaviour
 {
 	public HeroCtrl Player;
-	private BankGameManager BGM;
+	private GameManager BGM;
 	[HideInInspector]
 	public bool isInteracting = false;
 

@@ -102,7 +102,7 @@ public class ParagliderCollision : MonoBehaviour
             {
                 transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
                 GetComponent<ParaglideController>().speedFactor = 10;
-                Game_Manager.GetComponent<GameManagerPara>().StartCoroutine("LevelComplete");
+                Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelComplete");
                 
             }
             else
@@ -113,7 +113,7 @@ public class ParagliderCollision : MonoBehaviour
                 GetComponent<ParaglideController>().speedFactor = 10;
                 rigidbody.isKinematic = true;
 
-                Game_Manager.GetComponent<GameManagerPara>().StartCoroutine("LevelFailed");
+                Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
             }
         }
         else if (col.gameObject.name !="GliderBody")
@@ -133,7 +133,7 @@ public class ParagliderCollision : MonoBehaviour
             Debug.Log(col.gameObject.name);
             
            GetComponent<ParaglideController>().speedFactor = 0;
-           Game_Manager.GetComponent<GameManagerPara>().StartCoroutine("LevelFailed");
+           Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
         }
     }
 
@@ -167,7 +167,7 @@ public class ParagliderCollision : MonoBehaviour
                 levelFailedText.text = "Try to keep it straight.";
                 levelFailedText.enabled = true;
 
-                Game_Manager.GetComponent<GameManagerPara>().StartCoroutine("LevelFailed");
+                Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
             }
             else if (gliderBody.transform.localEulerAngles.x < 320 && gliderBody.transform.localEulerAngles.x > 180)
             {
@@ -177,7 +177,7 @@ public class ParagliderCollision : MonoBehaviour
                 levelFailedText.text = "Try to keep it straight.";
                 levelFailedText.enabled = true;
 
-                Game_Manager.GetComponent<GameManagerPara>().StartCoroutine("LevelFailed");
+                Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
             }
             else if (gliderBody.transform.localEulerAngles.z > 90 && gliderBody.transform.localEulerAngles.z < 180)
             {
@@ -186,7 +186,7 @@ public class ParagliderCollision : MonoBehaviour
 
                 levelFailedText.text = "Try to keep it straight.";
                 levelFailedText.enabled = true;
-                Game_Manager.GetComponent<GameManagerPara>().StartCoroutine("LevelFailed");
+                Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
             }
             else if (gliderBody.transform.localEulerAngles.z < 270 && gliderBody.transform.localEulerAngles.z > 180)
             {
@@ -196,7 +196,7 @@ public class ParagliderCollision : MonoBehaviour
                 levelFailedText.text = "Try to keep it straight.";
                 levelFailedText.enabled = true;
 
-                Game_Manager.GetComponent<GameManagerPara>().StartCoroutine("LevelFailed");
+                Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
             }
         }
 
@@ -227,7 +227,7 @@ public class ParagliderCollision : MonoBehaviour
                 audioSource.Play();
                 drowned = true;
             }
-            Game_Manager.GetComponent<GameManagerPara>().StartCoroutine("LevelFailed");
+            Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
         }
 
     }
@@ -236,6 +236,6 @@ public class ParagliderCollision : MonoBehaviour
     {
         yield return new WaitForSeconds(1.5f);
 
-        Game_Manager.GetComponent<GameManagerPara>().StartCoroutine("LevelFailed");
+        Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
     }
 }

@@ -174,7 +174,7 @@ public class UIControllerPara : MonoBehaviour
 
     public void LevelComplete()
     {
-        GameObject.Find("GameManager").GetComponent<GameManagerPara>().allowTimer = false;
+        GameObject.Find("GameManager").GetComponent<GameManager>().allowTimer = false;
         UI_InGame.SetActive(false);
         UI_PauseButton.SetActive(false);
         ShowLevelSuccess();
@@ -331,7 +331,7 @@ public class UIControllerPara : MonoBehaviour
         yield return new WaitForSeconds(3);
 
         cargo.SetActive(true);
-        GameObject.Find("GameManager").GetComponent<GameManagerPara>().StartCoroutine("LevelComplete");
+        GameObject.Find("GameManager").GetComponent<GameManager>().StartCoroutine("LevelComplete");
     }
 
     public void ChangeControl()
