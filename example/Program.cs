@@ -24,8 +24,8 @@ public static class Host
 
 	public static void Run (string line)
 	{
-		string[] a = Regex.Matches (line, "\"[^\"]*\"|\\S+").Select (m => m.Value.Trim ('"')).ToArray ();
-		if (a.Length == 0 || a [0].StartsWith ("#")) return;
+		string[] a = Regex.Matches (line.Split ('#') [0], "\"[^\"]*\"|\\S+").Select (m => m.Value.Trim ('"')).ToArray ();
+		if (a.Length == 0) return;
 		try {
 			switch (a [0]) {
 			case "load": Application.LoadLevel (int.Parse (a [1])); Engine.EndFrame (); break;

@@ -75,7 +75,7 @@ public class LifterSelection : MonoBehaviour,IinAppPurchaseEvents {
 				unlockAll.SetActive(false);
 			}
 			
-			if(currentLifterNum==2)
+			if(currentLifterNum==3)
 			{
 				rightBtn.SetActive(false);
 			}

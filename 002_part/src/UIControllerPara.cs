@@ -89,6 +89,7 @@ public class UIControllerPara : MonoBehaviour
         isAccelerate = 0;
         isBraking = false;
         camMode = 0;
+        StartCoroutine("DelaySound");
     }
 
     IEnumerator DelaySound()

@@ -272,7 +272,7 @@ namespace UnityEngine
 			bool builtIn = src.GetType ().Assembly == typeof (Engine).Assembly;
 			for (Type t = src.GetType (); t != typeof (Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsNotSerialized || f.IsInitOnly || !builtIn && !f.IsPublic) continue;
+					if (f.IsDefined (typeof (NonSerializedAttribute), false) || f.IsInitOnly || !builtIn && !f.IsPublic) continue;
 					object v = f.GetValue (src);
 					Object mapped;
 					if (v is Object o)
