@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's built-in components, not the engine: physics without shapes (the
-// host starts and ends contacts), a navigation agent that walks a straight line, animators that only
-// hold their parameters and states, silent audio, and assets that are names only.
+// host starts and ends contacts; a ray hits only the ground plane y = 0, and Camera.ScreenPointToRay
+// looks straight down at x = screen x, z = screen y), a navigation agent that walks a straight line,
+// animators that only hold their parameters and states, silent audio, and assets that are names only.
 // Left out: meshes, rendering, sound output, animation clips and blending, every member not called.
 using System;
 using System.Collections.Generic;
