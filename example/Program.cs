@@ -1,16 +1,19 @@
 // The start: does the Unity player's part for this game. It builds the scenes (Scenes.cs), loads
 // scene 0, then reads one command a line from standard input until its end (README.md lists them).
+// PlayerPrefs are kept in PlayerPrefs.txt in the working directory, as the player keeps them.
 using System;
 using System.Collections;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Program
 {
 	public static void Main ()
 	{
+		Engine.PrefsFile ("PlayerPrefs.txt");
 		Scenes.Start ();
 		string line;
 		while ((line = Console.ReadLine ()) != null)
@@ -37,10 +40,11 @@ public static class Host
 			case "tilt": Engine.Tilt (new Vector3 (float.Parse (a [1]), float.Parse (a [2]), float.Parse (a [3]))); break;
 			case "touch": if (!Engine.Touch (Object (a [1]), Object (a [2]))) Console.WriteLine ("no contact: a collider is missing, disabled or inactive"); Engine.EndFrame (); break;
 			case "part": if (!Engine.Part (Object (a [1]), Object (a [2]))) Console.WriteLine ("no such contact"); Engine.EndFrame (); break;
+			case "slide": Object (a [1]).GetComponent<Slider> ().value = float.Parse (a [2]); break;
 			case "get": Console.WriteLine (Show (Get (Object (a [1]), a [2]))); break;
 			case "list":
 				foreach (GameObject g in Engine.Active ())
-					Console.WriteLine (g.name + ": " + string.Join (", ", g.GetComponents<Component> ().Skip (1).Select (c => c.GetType ().Name)));
+					Console.WriteLine (Engine.Name (g) + ": " + string.Join (", ", g.GetComponents<Component> ().Skip (1).Select (c => c.GetType ().Name)));
 				break;
 			default: Console.WriteLine ("unknown command: " + a [0]); break;
 			}

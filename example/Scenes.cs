@@ -16,13 +16,14 @@ public static class Scenes
 
 	static void Build (int index)
 	{
+		Debug.Log ("scene " + index);
 		if (index == 0) Menu ();
 		else if (index <= 5) Arena ();
 		else if (index == 6 || index == 8) PlaneDrop ();
 		else if (index == 7 || index == 9) Paraglide ();
 		else if (index == 10) Lifters ();
 		else if (index == 11) Milk ();
-		else Debug.Log ("scene " + index + " is not in the build");
+		else Debug.Log ("not in the build");
 	}
 
 	static GameObject Obj (string name, GameObject parent = null, string tag = "Untagged", bool active = true, params Type[] components)
@@ -291,6 +292,8 @@ public static class Scenes
 		controller.heightText = Obj ("HeightText", ui.UI_InGame).AddComponent<Text> ();
 		controller.diver = diver;
 		controller.gravity = new Vector3 (0, -9.81f, 0);
+		controller.speedFactor = 50;
+		controller.rotationFactor = 0.2f;
 		ParagliderCollision collision = ui.paraglider.AddComponent<ParagliderCollision> ();
 		collision.Game_Manager = manager.gameObject;
 		collision.Splash = Obj ("Splash", active: false);

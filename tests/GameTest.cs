@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
@@ -20,11 +23,17 @@ public abstract class GameTest : IDisposable
 		MainMenu.backFromGame = false;
 		BGSoundScript.instance = null;
 		LoadingTimer.iterator = 0;
+		((HashSet<CBLocation>)typeof (Chartboost).GetField ("cached", BindingFlags.NonPublic | BindingFlags.Static).GetValue (null)).Clear ();
 		Console.SetOut (log);
 		Scenes.Start ();
 	}
 
-	public void Dispose () { Console.SetOut (console); }
+	/// <summary>A script's exception, printed as Unity's console would, fails the test.</summary>
+	public void Dispose ()
+	{
+		Console.SetOut (console);
+		Assert.DoesNotMatch ("(?m)^\\w+Exception: ", log.ToString ());
+	}
 
 	protected static void Run (params string[] commands)
 	{

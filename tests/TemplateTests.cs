@@ -24,12 +24,15 @@ public class TemplateTests : GameTest
 		Assert.Equal (0, PlayerPrefs.GetInt ("Lifter3Unlock"));
 		Run ("call LifterSelection SelectBtnPressed");
 		Assert.Equal (10, Application.loadedLevel);
+		Get<LifterSelection> ("LifterSelection").PurchaseSuccessful ("unlockall");
+		Assert.Equal (1, PlayerPrefs.GetInt ("Lifter3Unlock"));
+		Assert.False (Obj ("LockImage").activeSelf || Obj ("UnlockAll").activeSelf);
 
 		Run ("call LifterSelection RemoveTween", "call LifterSelection LeftButtonPressed", "call LifterSelection SelectBtnPressed");
 		Assert.Equal (2, PlayerPrefs.GetInt ("CurrentLifter"));
 		Assert.Equal (3, Application.loadedLevel);
-		PlayerPrefs.SetInt ("CurrentLevel", 7);
-		Run ("load 10", "wait 0.1", "call LifterSelection SelectBtnPressed");
+
+		Run ("load 0", "wait 0.1", "call MainMenu LevelSelected 7", "load 10", "wait 0.1", "call LifterSelection SelectBtnPressed");
 		Assert.Equal (4, Application.loadedLevel);
 	}
 
@@ -37,7 +40,6 @@ public class TemplateTests : GameTest
 	public void TheCraneShotEndsIntoPlayAndTheRigGoes ()
 	{
 		Run ("load 11", "wait 0.1", "call CraneRig OnCraneCamAnimComplete");
-		Assert.Null (GameObject.Find ("CraneRig"));
 		Assert.Null (Engine.Find ("CraneRig"));
 		Assert.True (Obj ("Camera").activeSelf && Obj ("GameplayUI").activeSelf);
 	}
@@ -54,8 +56,7 @@ public class TemplateTests : GameTest
 		Assert.False (Get<Rigidbody> ("Man").useGravity || Get<Collider> ("Man").enabled);
 		Assert.True (Get<Animator> ("car2").enabled);
 
-		PlayerPrefs.SetInt ("CurrentLevel", 4);
-		Run ("load 11", "wait 0.1", "touch Man Player");
+		Run ("load 0", "wait 0.1", "call MainMenu LevelSelected 4", "load 11", "wait 0.1", "touch Man Player");
 		Assert.Null (Engine.Find ("Man"));
 	}
 

@@ -13,7 +13,7 @@ public class GameManager : MonoBehaviour
 	public float levelTime;
 
 	/// <summary>The level chosen before the lifter selection, 1 when none is stored.</summary>
-	public int CurrentLevelNum { get { return PlayerPrefs.GetInt ("CurrentLevel", 1); } }
+	public int CurrentLevelNum { get { return PlayerPrefs.GetInt ("LevelSelected", 1); } }
 
 	void Update ()
 	{

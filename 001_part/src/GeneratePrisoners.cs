@@ -263,6 +263,7 @@ public class GeneratePrisoners : MonoBehaviour {
 							canNavAgentMove = true;
 							canAIEnemyHit = true;
 							canCreatePolice = true;
+							policeCount = 5;
 							positionPrisoners = new Vector3 (Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12), prisoner.transform.position.y, Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12));
 							isPoliceAvail = true;
 							hasShield = false;

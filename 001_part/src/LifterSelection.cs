@@ -126,7 +126,7 @@ public class LifterSelection : MonoBehaviour,IinAppPurchaseEvents {
 
 			PlayerPrefs.SetInt("CurrentLifter",currentLifterNum);
 			loadingimage.SetActive(true);
-			if(PlayerPrefs.GetInt("CurrentLevel",1)==7)
+			if(PlayerPrefs.GetInt("LevelSelected",1)==7)
 				Application.LoadLevel(4);
 			else
 				Application.LoadLevel(3);

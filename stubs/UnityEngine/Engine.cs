@@ -10,6 +10,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -28,6 +29,7 @@ namespace UnityEngine
 		static bool building;
 		static int frameCount;
 		static float fixedClock;
+		static double clock;
 
 		internal sealed class Invocation
 		{
@@ -45,8 +47,20 @@ namespace UnityEngine
 		/// <summary>The scene's active objects, in the order they were made.</summary>
 		public static List<GameObject> Active () { return scene.FindAll (g => g.activeInHierarchy); }
 
-		/// <summary>For the host: the active object of that name, else an inactive one.</summary>
-		public static GameObject Find (string name) { return GameObject.Find (name) ?? scene.Find (g => g.name == name); }
+		/// <summary>For the host: NAME[N] is the Nth object of that name in the scene's order, NAME the active one, else an inactive one.</summary>
+		public static GameObject Find (string name)
+		{
+			Match m = Regex.Match (name, @"^(.+)\[(\d+)\]$");
+			if (m.Success) return scene.FindAll (g => g.name == m.Groups [1].Value).ElementAtOrDefault (int.Parse (m.Groups [2].Value) - 1);
+			return GameObject.Find (name) ?? scene.Find (g => g.name == name);
+		}
+
+		/// <summary>The object's name, with its [N] where the name is repeated: what Find takes back.</summary>
+		public static string Name (GameObject go)
+		{
+			List<GameObject> same = scene.FindAll (g => g.name == go.name);
+			return same.Count > 1 ? go.name + "[" + (same.IndexOf (go) + 1) + "]" : go.name;
+		}
 
 		/// <summary>Takes a built object out of the scene, as an asset that only Instantiate copies.</summary>
 		public static GameObject Prefab (GameObject go)
@@ -76,7 +90,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.unscaledDeltaTime = seconds;
 			float delta = Time.deltaTime = seconds * Time.timeScale;
-			Time.time += delta;
+			Time.time = (float)(clock += delta);
 			foreach (MonoBehaviour mb in Behaviours ())
 				if (mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy) {
 					mb.started = true;
@@ -354,6 +368,9 @@ namespace UnityEngine
 		}
 		public static void Tilt (Vector3 acceleration) { Input.acceleration = acceleration; }
 
+		/// <summary>PlayerPrefs are read from this file now and written to it on each change, as the player keeps them between runs.</summary>
+		public static void PrefsFile (string path) { PlayerPrefs.Open (path); }
+
 		/// <summary>Clears everything, kept objects and preferences too, so that one run does not leak into the next.</summary>
 		public static void Reset ()
 		{
@@ -366,6 +383,7 @@ namespace UnityEngine
 			fixedClock = 0;
 			Time.timeScale = 1;
 			Time.time = 0;
+			clock = 0;
 			Physics.gravity = new Vector3 (0, -9.81f, 0);
 			Input.acceleration = Input.mousePosition = Vector3.zero;
 			PlayerPrefs.DeleteAll ();

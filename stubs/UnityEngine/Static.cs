@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine's static services, not the engine: time, scene loading, player
-// preferences kept in memory, input set by the host, and logging to standard output.
-// Left out: real devices, files for preferences, rendering (a screenshot is a blank file).
+// preferences kept in memory or in the plain text file the host names, input set by the host, and
+// logging to standard output. Left out: real devices, rendering (a screenshot is a blank file).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -35,12 +36,29 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object> ();
+		static string file;
 
 		public static int GetInt (string key, int defaultValue = 0) { object v; return prefs.TryGetValue (key, out v) && v is int i ? i : defaultValue; }
-		public static void SetInt (string key, int value) { prefs [key] = value; }
+		public static void SetInt (string key, int value) { prefs [key] = value; Save (); }
 		public static string GetString (string key) { object v; return prefs.TryGetValue (key, out v) && v is string s ? s : ""; }
-		public static void SetString (string key, string value) { prefs [key] = value; }
-		public static void DeleteAll () { prefs.Clear (); }
+		public static void SetString (string key, string value) { prefs [key] = value; Save (); }
+		public static void DeleteAll () { prefs.Clear (); Save (); }
+
+		/// <summary>A line a key: the key, a tab, then the number, or the text in quotes.</summary>
+		internal static void Open (string path)
+		{
+			file = path;
+			prefs.Clear ();
+			if (File.Exists (path))
+				foreach (string[] kv in File.ReadAllLines (path).Select (l => l.Split (new[] { '\t' }, 2)))
+					prefs [kv [0]] = kv [1].StartsWith ("\"") ? kv [1].Substring (1, kv [1].Length - 2) : (object)int.Parse (kv [1]);
+		}
+
+		static void Save ()
+		{
+			if (file != null)
+				File.WriteAllLines (file, prefs.Select (kv => kv.Key + "\t" + (kv.Value is string ? "\"" + kv.Value + "\"" : kv.Value)));
+		}
 	}
 
 	public enum KeyCode { None, K }
