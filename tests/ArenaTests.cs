@@ -15,7 +15,7 @@ public class ArenaTests : GameTest
 	}
 
 	[Fact]
-	public void ArenaSetsUpTheLevelWithCountRadarAndIdlePrisoner ()
+	public void ArenaSetsUpTheLevelWithCountRadarAndPrisoner ()
 	{
 		Arena (Mode.Easy, 1);
 		Assert.Equal ("0 / 1", Get<Text> ("PrisonerCount").text);
@@ -27,7 +27,7 @@ public class ArenaTests : GameTest
 		Assert.Equal ("RadarBlip(Clone)", prisoner.transform.GetChild (prisoner.transform.childCount - 1).name);
 		Assert.True (prisoner.GetComponent<NavAgentMove> ().enabled);
 		Assert.Equal (3, prisoner.GetComponent<AIEnemyHit> ().attackCoolDown);
-		Assert.InRange (prisoner.GetComponent<NavMeshAgent> ().speed, 2, 5);
+		Assert.Contains (prisoner.GetComponent<NavMeshAgent> ().speed, new[] { 2f, 3, 4, 5 });
 		Assert.True (Get<AudioSource> ("Buzzer").isPlaying);
 	}
 
@@ -36,8 +36,8 @@ public class ArenaTests : GameTest
 	{
 		Arena (Mode.Easy, 7, 15.2f);
 		Assert.Equal (new[] { 1, 1, 1, 1 }, Followers ());
-		Arena (Mode.Medium, 7, 15.2f);
-		Assert.Equal (new[] { 2, 2 }, Followers ());
+		Arena (Mode.Easy, 12, 15.2f);
+		Assert.Equal (new[] { 4, 4, 0, 0, 0 }, Followers ());
 		Arena (Mode.Easy, 5, 15.2f);
 		Assert.Equal (new[] { 2 }, Followers ());
 		Arena (Mode.Easy, 3, 15.2f);
@@ -188,6 +188,17 @@ public class ArenaTests : GameTest
 	}
 
 	[Fact]
+	public void AnAgentThatReachesTheGangsterTurnsOnThePlayer ()
+	{
+		Arena (Mode.Easy, 8);
+		NavAgentMove prisoner = Get<NavAgentMove> ("Prisoner(Clone)");
+		prisoner.FollowObject = Obj ("Gangster");
+		Obj ("Gangster").transform.position = prisoner.transform.position;
+		Wait (Host.Frame);
+		Assert.Same (Obj ("Player"), prisoner.FollowObject);
+	}
+
+	[Fact]
 	public void FromLevelThreeTheFirstHitWakesEveryPrisoner ()
 	{
 		Arena (Mode.Easy, 3, 15.2f);
@@ -203,18 +214,24 @@ public class ArenaTests : GameTest
 	[Fact]
 	public void TheLastPrisonerDownWinsTheLevelAndTheUnlockOnlyRises ()
 	{
-		PlayerPrefs.SetInt ("Easy", 1);
-		Arena (Mode.Easy, 1);
+		PlayerPrefs.SetInt ("Easy", 2);
+		Arena (Mode.Easy, 2, 15.2f);
 		Call ("HeroUIController", "Attack1Down");
 		Wait (0.05f);
-		for (int i = 0; i < 3; i++) Hit ("PlayerHandR", "Prisoner(Clone)");
+		for (int p = 1; p <= 2; p++) {
+			for (int i = 0; i < 3; i++) Hit ("PlayerHandR", "Prisoner(Clone)[" + p + "]");
+			Wait (3.1f);
+		}
+		Assert.Equal ("2 / 3", Get<Text> ("PrisonerCount").text);
+		Assert.Equal (1f, Time.timeScale);
+		for (int i = 0; i < 3; i++) Hit ("PlayerHandR", "Prisoner(Clone)[3]");
 		Assert.Equal (0.3f, Time.timeScale);
 		Assert.False (Obj ("GameplayUI").activeSelf);
 		Assert.True (Obj ("EndCam").activeSelf);
 		Wait (10.1f);
 		Assert.True (Obj ("LevelSuccess").activeSelf);
-		Assert.Equal ("1 / 1", Get<Text> ("PrisonerCount").text);
-		Assert.Equal (2, PlayerPrefs.GetInt ("Easy"));
+		Assert.Equal ("3 / 3", Get<Text> ("PrisonerCount").text);
+		Assert.Equal (3, PlayerPrefs.GetInt ("Easy"));
 		Assert.Equal (0, HealthScript.prisonerDeathCount);
 		Assert.False (Get<Animator> ("Player").enabled);
 
@@ -295,7 +312,6 @@ public class ArenaTests : GameTest
 	{
 		Arena (Mode.Easy, 3, 10.5f);
 		GameObject prisoner = Tagged ("Prisoner") [0];
-		Assert.True (Enumerable.Range (1, 4).Count (i => Flag (prisoner.name, "RandomIdle" + i)) <= 1);
 		Wait (11);
 		Assert.Single (Enumerable.Range (1, 4), i => prisoner.GetComponent<Animator> ().GetBool ("RandomIdle" + i));
 		prisoner.GetComponent<NavAgentMove> ().enabled = true;

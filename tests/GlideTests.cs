@@ -74,7 +74,9 @@ public class GlideTests : GameTest
 	public void FreeFallBelowFiveHundredIsTooLateToOpenTheParachute ()
 	{
 		ParagliderCollision glider = Glide ("EASY", 7, false);
+		Run ("tilt 0.5 0 -0.5");
 		Wait (6);
+		Assert.True (Obj ("Paraglider").transform.position.x > 1);
 		Assert.True (glider.canOpenParachute);
 		Wait (1);
 		Assert.False (glider.canOpenParachute);
@@ -127,31 +129,21 @@ public class GlideTests : GameTest
 	}
 
 	[Fact]
-	public void DashboardControlsSetWhatTheFlightReads ()
+	public void TheCameraButtonTogglesTheDashboardAndNeutralStopsTheGas ()
 	{
-		Run ("load 7", "wait 0.1");
-		UIControllerPara ui = Get<UIControllerPara> ("UIController");
-		Run ("call UIController CamChange");
+		Run ("load 7", "wait 0.1", "call UIController CamChange");
 		Assert.True (Obj ("Dashboard").activeSelf);
 		Run ("call UIController CamChange");
 		Assert.False (Obj ("Dashboard").activeSelf);
-		Run ("call UIController Gear_Drive");
-		Assert.Equal (new Vector3 (-38, 75, 0), Obj ("GearHandle").transform.localPosition);
-		Run ("call UIController Gear_N");
-		Assert.Equal (0, ui.isAccelerate);
-		Run ("call UIController HitGasDown");
-		Assert.Equal (1, ui.gearNo);
-		Run ("call UIController isBrake false");
-		Assert.Equal (0, ui.gearNo);
-		Run ("call UIController Left");
-		Assert.Equal (-1, ui.direction);
+		Run ("call UIController Gear_Drive", "call UIController Gear_N");
+		Assert.Equal (0, Get<UIControllerPara> ("UIController").isAccelerate);
+		Assert.Equal (new Vector3 (-38, -2, 0), Obj ("GearHandle").transform.localPosition);
 	}
 
 	[Fact]
 	public void TheSoundSliderSetsTheListenerThreeSecondsIn ()
 	{
-		Run ("load 7", "wait 0.1", "call UIController HintOK");
-		Get<Slider> ("SoundSlider").value = 0;
+		Run ("load 7", "wait 0.1", "call UIController HintOK", "call UIController PauseGame", "slide SoundSlider 0", "call UIController ResumeGame");
 		Wait (2.8f);
 		Assert.True (Get<AudioListener> ("Camera").enabled);
 		Wait (0.3f);

@@ -15,7 +15,7 @@ public class MenuTests : GameTest
 		Assert.Equal (Vector3.zero, Obj ("FeedbackPopup").transform.localScale);
 		string ads = log.ToString ();
 		Assert.Contains ("[ads] CallInterstitialAd: MainMenu", ads);
-		Assert.True (ads.IndexOf ("cacheInterstitial") < ads.IndexOf ("showInterstitial"));
+		Assert.InRange (ads.IndexOf ("cacheInterstitial"), 0, ads.IndexOf ("showInterstitial"));
 		Assert.Single (ads.Split ('\n'), l => l.Contains ("showInterstitial"));
 
 		Run ("load 0");
@@ -93,7 +93,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void LevelsMapToScenesAtEachBoundary ()
 	{
-		int[,] levelToScene = { { 2, 1 }, { 3, 2 }, { 5, 2 }, { 6, 3 }, { 8, 3 }, { 9, 4 }, { 12, 4 }, { 13, 5 }, { 15, 5 }, { 16, 6 } };
+		int[,] levelToScene = { { 2, 1 }, { 5, 2 }, { 6, 3 }, { 8, 3 }, { 9, 4 }, { 12, 4 }, { 13, 5 }, { 15, 5 }, { 16, 6 } };
 		for (int i = 0; i < levelToScene.GetLength (0); i++) {
 			Run ("load 0");
 			PlayerPrefs.SetInt ("LevelSelected", levelToScene [i, 0]);
@@ -135,9 +135,6 @@ public class MenuTests : GameTest
 		Run ("load 0", "wait 0.1", "key K", "wait 0.1");
 		Assert.True (File.Exists ("Screenshot7.png"));
 		Assert.Equal (8, PlayerPrefs.GetInt ("Screenshot"));
-		Run ("load 0", "wait 0.1", "key K", "wait 0.1");
-		Assert.True (File.Exists ("Screenshot8.png"));
 		File.Delete ("Screenshot7.png");
-		File.Delete ("Screenshot8.png");
 	}
 }

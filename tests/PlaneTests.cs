@@ -44,18 +44,16 @@ public class PlaneTests : GameTest
 	public void TheDemoLoopLandsAndTakesOffEveryFiveSeconds ()
 	{
 		StartPlaneDrop ();
-		Run ("call C17 LandingMode");
-		Animation doors = Get<Animation> ("C17");
+		Run ("call C17 LandingMode", "wait 1");
+		AnimationState doors = Get<Animation> ("C17") ["RampDoorsOpen"];
 		Assert.True (Flag ("C17", "GearDown"));
-		Assert.Equal (1, doors ["RampDoorsOpen"].speed);
-		Wait (1);
-		Assert.Equal (1, doors ["RampDoorsOpen"].time, 2);
-		Wait (4.1f);
+		Assert.Equal (1, doors.time, 2);
+		Run ("call C17 CloseDoors", "wait 0.5");
+		Assert.Equal (1.5f, doors.time, 2);
+		Wait (3.6f);
 		Assert.True (Flag ("C17", "GearUp"));
-		Assert.Equal (-1, doors ["RampDoorsOpen"].speed);
-		Wait (2);
-		Assert.Equal (0, doors ["RampDoorsOpen"].time);
-		Wait (3);
+		Assert.Equal (1.9f, doors.time, 2);
+		Wait (5);
 		Assert.True (Flag ("C17", "GearDown"));
 	}
 
@@ -124,7 +122,7 @@ public class PlaneTests : GameTest
 	{
 		UIControllerPara ui = Drop (3, true, 600);
 		Assert.True (ui.successfulDrop && Obj ("Person").activeSelf);
-		Assert.Equal (1, Get<Animation> ("C17") ["RampDoorsOpen"].speed);
+		Assert.Equal ("RampDoorsOpen", Get<Animation> ("C17").playing);
 		Wait (4.9f);
 		Assert.True (Obj ("GameplayUI").activeSelf);
 		Wait (0.3f);
@@ -138,8 +136,8 @@ public class PlaneTests : GameTest
 		Assert.False (Get<TweenPosition> ("LevelSuccess0").enabled);
 
 		Assert.False (Drop (2, true, 600).successfulDrop);
-		Assert.False (Drop (3, true, 399).successfulDrop);
-		Assert.True (Drop (3, true, 399).dropped);
+		UIControllerPara low = Drop (3, true, 399);
+		Assert.True (low.dropped && !low.successfulDrop);
 		Assert.False (Drop (3, true, 20).dropped);
 		Assert.False (Obj ("Person").activeSelf);
 	}
