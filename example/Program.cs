@@ -40,7 +40,7 @@ public static class Host
 			case "tilt": Engine.Tilt (new Vector3 (float.Parse (a [1]), float.Parse (a [2]), float.Parse (a [3]))); break;
 			case "touch": if (!Engine.Touch (Object (a [1]), Object (a [2]))) Console.WriteLine ("no contact: a collider is missing, disabled or inactive"); Engine.EndFrame (); break;
 			case "part": if (!Engine.Part (Object (a [1]), Object (a [2]))) Console.WriteLine ("no such contact"); Engine.EndFrame (); break;
-			case "slide": Object (a [1]).GetComponent<Slider> ().value = float.Parse (a [2]); break;
+			case "slide": ((Slider)Get (Object (a [1]), "Slider")).value = float.Parse (a [2]); break;
 			case "get": Console.WriteLine (Show (Get (Object (a [1]), a [2]))); break;
 			case "list":
 				foreach (GameObject g in Engine.Active ())
