@@ -51,6 +51,15 @@ public class MenuTests : GameTest
 		Call ("MainMenu", "MoreGameBtnPressed");
 		Assert.Contains ("OpenURL: https://play.google.com/store/apps/details?id=com.example.policeairplane.prisonescape", log.ToString ());
 		Assert.Contains ("OpenURL: https://play.google.com/store/apps/developer?id=Sample+Studio", log.ToString ());
+
+		// Back in the menu, Sound keeps its choice and Music alone decides the music.
+		Run ("load 0", "wait 0.5");
+		Assert.Equal ("SoundOff", Get<RawImage> ("SoundBtn").texture.name);
+		Assert.True (Get<AudioSource> ("BGsound").isPlaying);
+		Call ("MainMenu", "SoundBtnPressed");
+		Call ("MainMenu", "MusicBtnPressed");
+		Run ("load 0", "wait 0.5");
+		Assert.False (Get<AudioSource> ("BGsound").isPlaying);
 	}
 
 	[Fact]

@@ -53,7 +53,7 @@ public class MainMenu : MonoBehaviour {
 		PlayerPrefs.SetInt("LevelSelected",1);
 		LevelButtons = new GameObject[16];
 		Time.timeScale=1;
-		PlayerPrefs.SetInt("Sound",1);
+		PlayerPrefs.SetInt("Sound",PlayerPrefs.GetInt("Sound",1));
 		
 		btnTap=GameObject.Find("BtnTap").GetComponent<AudioSource>();
 		if(PlayerPrefs.GetInt("Sound",1)==1)
@@ -71,7 +71,7 @@ public class MainMenu : MonoBehaviour {
 		
 		//** Music and sound setup
 
-		if(PlayerPrefs.GetInt("Sound")==1)
+		if(PlayerPrefs.GetInt("Music",1)==1)
 		{
 			//**BGsound start
 
@@ -91,12 +91,12 @@ public class MainMenu : MonoBehaviour {
 					GameObject.Find("BGsound").GetComponent<TweenVolume>().PlayForward();
 					StartCoroutine("RemoveTweenVol");
 				}
-				SoundBtn.GetComponent<RawImage>().texture=SoundText[1];
+				SoundBtn.GetComponent<RawImage>().texture=SoundText[PlayerPrefs.GetInt("Sound")];
 			}
 		}
 		else
 		{
-			SoundBtn.GetComponent<RawImage>().texture=SoundText[0];
+			SoundBtn.GetComponent<RawImage>().texture=SoundText[PlayerPrefs.GetInt("Sound")];
 			
 			if(GameObject.Find("BGsound"))
 			{
@@ -306,7 +306,7 @@ public class MainMenu : MonoBehaviour {
 	
 	public void MusicBtnPressed()
 	{
-		if(PlayerPrefs.GetInt("Music")==1)
+		if(PlayerPrefs.GetInt("Sound")==1)
 			btnTap.Play();
 		if(PlayerPrefs.GetInt("Music",1)==1)
 		{
