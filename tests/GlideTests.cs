@@ -28,6 +28,9 @@ public class GlideTests : GameTest
 		Assert.Equal (0, Time.timeScale);
 		Assert.False (Get<GameManager> ("GameManager").allowTimer);
 		Assert.Equal (8, PlayerPrefs.GetInt ("LevelsUnlocked"));
+		PlayerPrefs.SetInt ("LevelsUnlocked", 10);
+		Run ("call UIController LevelComplete");
+		Assert.Equal (10, PlayerPrefs.GetInt ("LevelsUnlocked"));
 		Assert.True (Get<TweenPosition> ("LevelSuccess0").enabled);
 		Assert.Null (FailText ());
 	}
@@ -110,6 +113,7 @@ public class GlideTests : GameTest
 		Assert.True (Obj ("PausePanel").activeSelf && !Obj ("InGame").activeSelf && !Obj ("PauseButton").activeSelf);
 		Run ("call UIController ResumeGame");
 		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Sound"));
 		Assert.True (Obj ("InGame").activeSelf && Obj ("PauseButton").activeSelf && !Obj ("PausePanel").activeSelf);
 	}
 

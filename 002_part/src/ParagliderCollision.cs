@@ -155,7 +155,8 @@ public class ParagliderCollision : MonoBehaviour
 
       
 
-        if (parachuteOpened)
+        // A failure already shown ends the tilt check, so LevelFailed starts only once.
+        if (parachuteOpened && !levelFailedText.enabled)
         {
            
             //No flipping over
@@ -215,8 +216,8 @@ public class ParagliderCollision : MonoBehaviour
 
         
 
-        // Below -10 counts as under water. The sound plays once through the drowned flag, but
-        // LevelFailed is started again every frame while this holds.
+        // Below -10 counts as under water. The sound plays and LevelFailed starts once, through the
+        // drowned flag.
         if (transform.position.y < -10f)
         {
             Splash.SetActive(true);
@@ -226,8 +227,8 @@ public class ParagliderCollision : MonoBehaviour
                 audioSource.clip = splashSound;
                 audioSource.Play();
                 drowned = true;
+                Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
             }
-            Game_Manager.GetComponent<GameManager>().StartCoroutine("LevelFailed");
         }
 
     }

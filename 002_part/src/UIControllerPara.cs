@@ -139,6 +139,7 @@ public class UIControllerPara : MonoBehaviour
         // nothing.
         if (Time.timeScale == 1)
         {
+            soundtemp = PlayerPrefs.GetInt("Sound", 1);
             Time.timeScale = 0;
             UI_InGame.SetActive(false);
             UI_PausePanel.SetActive(true);
@@ -179,9 +180,9 @@ public class UIControllerPara : MonoBehaviour
         UI_InGame.SetActive(false);
         UI_PauseButton.SetActive(false);
         ShowLevelSuccess();
-        // Stores the index after the current scene as the unlock progress. This can lower a higher
-        // value already stored.
-        PlayerPrefs.SetInt("LevelsUnlocked",Application.loadedLevel+1);
+        // Stores the index after the current scene as the unlock progress, unless a higher value is
+        // already stored.
+        PlayerPrefs.SetInt("LevelsUnlocked",Mathf.Max(PlayerPrefs.GetInt("LevelsUnlocked"),Application.loadedLevel+1));
         Time.timeScale = 0;
     }
 

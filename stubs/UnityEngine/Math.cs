@@ -103,6 +103,7 @@ namespace UnityEngine
 	{
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp (t, 0, 1); }
+		public static int Max (int a, int b) { return a > b ? a : b; }
 	}
 
 	public static class Random
