@@ -68,7 +68,7 @@ public class GeneratePrisoners : MonoBehaviour {
 	/// Reallocated to prisonersCount empty slots on each spawn, so it holds only the current
 	/// coroutine's prisoner, never all spawned prisoners.
 	/// </summary>
-	GameObject[] prefabCount;
+	GameObject[] spawnedPrisoners;
 
 	int policeINdex;
 
@@ -641,7 +641,7 @@ public class GeneratePrisoners : MonoBehaviour {
 		var prisonerSpeed = Random.Range (2, 6);
 
 		//Create an Object Array as much as Prisoners will Instantiate
-		prefabCount = new GameObject[prisonersCount];
+		spawnedPrisoners = new GameObject[prisonersCount];
 
 		// Prisoner will Instantiate
 		GameObject prefab = Instantiate(prisoner, positionPrisoners, prisoner.transform.rotation) as GameObject;
@@ -650,7 +650,7 @@ public class GeneratePrisoners : MonoBehaviour {
 		Player.GetComponent<Radar> ().createRadarObjects (prefab);
 
 		//Assign to that Array
-		prefabCount [PrefabIndex] = prefab;
+		spawnedPrisoners [PrefabIndex] = prefab;
 
 
 		// canCreatePolice stays false unless a case sets it, so levels without that line spawn no
@@ -688,7 +688,7 @@ public class GeneratePrisoners : MonoBehaviour {
 		{
 				print ("EQUAL");
 				// Prisoners will follow the Police
-				prefabCount [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [PrefabIndex];
+				spawnedPrisoners [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [PrefabIndex];
 		} else if (canCreatePolice == true && policeCount > 1) {
 
 				// With more than one guard but a different count, prisoners alternate between the
@@ -699,10 +699,10 @@ public class GeneratePrisoners : MonoBehaviour {
 
 								//This is For Loop in which Equal prisoners will be follow Police
 								if (PrefabIndex % 2 == 0) {
-										prefabCount [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [0];
+										spawnedPrisoners [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [0];
 								} else {
 					
-										prefabCount [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [1];
+										spawnedPrisoners [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [1];
 								}
 						}
 		} else if (canCreatePolice == true) {
@@ -712,14 +712,14 @@ public class GeneratePrisoners : MonoBehaviour {
 					if (isPoliceAvail == true) {
 
 								
-								// prefabCount is reallocated on every spawn, so only the slot of
+								// spawnedPrisoners is reallocated on every spawn, so only the slot of
 								// the prisoner spawned in this call is filled here. The null check
 								// skips the empty slots, and the loop touches just that one
 								// prisoner.
-								foreach (GameObject police in prefabCount) {
+								foreach (GameObject spawnedPrisoner in spawnedPrisoners) {
 										//This is For Loop in which all prisoners will be follow Police
-										if (police != null) {
-												police.GetComponent<NavAgentMove> ().FollowObject = TempPolice [0];
+										if (spawnedPrisoner != null) {
+												spawnedPrisoner.GetComponent<NavAgentMove> ().FollowObject = TempPolice [0];
 										}
 								}
 
