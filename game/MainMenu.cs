@@ -43,7 +43,6 @@ public class MainMenu : MonoBehaviour {
 	
 	bool canPressBack;
 	public static bool backFromGame = false;
-    private static Dictionary<string, int> jy;
 
 	// Use this for initialization
 	void Start () {
@@ -190,7 +189,7 @@ public class MainMenu : MonoBehaviour {
 	IEnumerator RemoveTweenVol()
 	{
 		yield return new WaitForSeconds(1);
-		Destroy(GameObject.Find("BGsound").GetComponent<TweenVolume>() as Component);
+		Destroy(GameObject.Find("BGsound").GetComponent<TweenVolume>());
 	}
 	
 	// Update is called once per frame
