@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class HeroUIController : MonoBehaviour
 {
 	public HeroCtrl Player;
-	private GameManager BGM;
+	private GameManager GM;
 	[HideInInspector]
 	public bool isInteracting = false;
 

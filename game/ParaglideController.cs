@@ -52,7 +52,7 @@ public class ParaglideController : MonoBehaviour
         // just this one.
         Physics.gravity = gravity;
         dir.x =  Input.acceleration.x * speedFactor * Time.deltaTime;
-        dir.y = dir.y = Input.acceleration.y * speedFactor * Time.deltaTime;
+        dir.y = Input.acceleration.y * speedFactor * Time.deltaTime;
         // Subtracting 0.5 makes a device held tilted back at about half of z count as no forward
         // push.
         dir.z = (-Input.acceleration.z - 0.5f) * (speedFactor / 2) * Time.deltaTime;
